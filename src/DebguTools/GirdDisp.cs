@@ -406,7 +406,7 @@ namespace DebguTools
             {
                 cOldGirdx = cGirdx;
                 Draw_panel();
-                this.Invalidate(this.Region, true);
+                this.Invalidate(true);
                 return;
             }
 
@@ -414,7 +414,7 @@ namespace DebguTools
             {
                 cOldGirdy = cGirdy;
                 Draw_panel();
-                this.Invalidate(this.Region, true);
+                this.Invalidate(true);
             }
         }
 
@@ -461,7 +461,7 @@ namespace DebguTools
             sData = new string(cdata);
 
             Draw_panel();
-            this.Invalidate(this.Region, true);
+            this.Invalidate(true);
         }
 
         #endregion

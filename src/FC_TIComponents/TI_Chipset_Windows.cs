@@ -174,6 +174,7 @@ public struct DEVICE_INFO
 			{
 				nErrorCode = GetErrorCode(pph);
 				TX_Destruct(pph);
+				pph = IntPtr.Zero;
 				bConnected = false;
 				return;
 			}
