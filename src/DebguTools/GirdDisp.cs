@@ -25,6 +25,10 @@ namespace DebguTools
 				{
 					components.Dispose();
 				}
+				if(bufferimage != null)
+				{
+					bufferimage.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -251,7 +255,7 @@ namespace DebguTools
 
         private void Draw_panel()
         {
-            Graphics g = Graphics.FromImage(bufferimage);
+            using Graphics g = Graphics.FromImage(bufferimage);
             g.PixelOffsetMode = 
                   System.Drawing.Drawing2D.PixelOffsetMode.HighSpeed;
 
@@ -388,6 +392,7 @@ namespace DebguTools
 
         private void pictureBox1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
+            if (Convert.ToInt32(x1) == 0) return;
             cGirdx = (e.X - 8) / Convert.ToInt32(x1) + 1;
             cGirdy = e.Y / y1 + 1;
 
@@ -422,6 +427,8 @@ namespace DebguTools
         {
             cGirdx = 0;
             cGirdy = 0;
+            cOldGirdx = 0;
+            cOldGirdy = 0;
             Draw_panel();
             this.Refresh();
         }
@@ -429,6 +436,7 @@ namespace DebguTools
         private void pictureBox1_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             int x, y;
+            if (Convert.ToInt32(x1) == 0) return;
             x = (e.X - 8) / Convert.ToInt32(x1) + 1;
             y = e.Y / y1 + 1;
 
@@ -438,7 +446,7 @@ namespace DebguTools
             {
                 return;
             }
-            if (x > cGirdNo)
+            if (x > cGirdNo || x > sData.Length)
             {
                 return;
             }

@@ -295,6 +295,12 @@ namespace DebguTools.Tests
                 Assert.Equal('2', grid.GirdData[1]);
                 Board.ClickCell(grid, 1, 2);
                 Assert.Equal("1113", grid.GirdData.Substring(0, 4));
+
+                // More cells than data: a click past the data changes nothing.
+                grid.GirdData = "1313";
+                grid.GirdNumber = 8;
+                Board.ClickCell(grid, 6, 0);
+                Assert.Equal("1313", grid.GirdData);
             }
         }
     }
