@@ -109,7 +109,7 @@ public struct DEVICE_INFO
         [DllImport("UltrasoundFC", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern bool SetBFDlyProfileReg(IntPtr ph, UInt32 u16ICIndex, UInt32 u16ChIndex, UInt32 u32DlyProfile);
         [DllImport("UltrasoundFC", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        public static extern bool GetTXBoardModel(out UInt32 u32DlyProfile);
+        public static extern bool GetTXBoardModel(out UInt32 u32BoardModel);
 
 #endregion
 
@@ -255,14 +255,12 @@ public struct DEVICE_INFO
                 }
             }
 
-            UInt32 Empress = 0;
-
-            Empress += (uint)(fDly) + (uint)(cDutyType << 20) + (uint)( fDutyDly << 17) ;
+            UInt32 uDlyProfile = (uint)fDly + (cDutyType << 20) + (fDutyDly << 17);
 
             if (pph != IntPtr.Zero)
             {
                 //>>>2020.07.02 solve the ROC problem: the code must to be set layer-by-layer. Dont set it direct...
-                SetBFDlyProfileReg(pph, 0, cCh, (uint)Empress);
+                SetBFDlyProfileReg(pph, 0, cCh, uDlyProfile);
 
                 //>>> Setup beaformer code...
                 SetBFPulsePattern(pph, 0, cCh, 0, ulSourceH);
@@ -288,16 +286,14 @@ public struct DEVICE_INFO
                 }
             }
 
-            UInt32 Empress = 0;
-
-            Empress += (uint)(fDly) + (uint)(cDutyType << 20) + (uint)( fDutyDly << 17) ;
+            UInt32 uDlyProfile = (uint)fDly + (cDutyType << 20) + (fDutyDly << 17);
 
             if (pph != IntPtr.Zero)
             {
                 //>>>2020.07.02 solve the ROC problem: the code must to be set layer-by-layer. Dont set it direct...
                 for (UInt32 x = 0; x < 8; x++)
                 {
-                    SetBFDlyProfileReg(pph, 0, x, (uint)Empress);
+                    SetBFDlyProfileReg(pph, 0, x, uDlyProfile);
                 }
                 //>>> Setup beaformer code...
                 SetAllBFPulsePattern(pph, 0, 0, ulSourceH);
