@@ -309,7 +309,7 @@ namespace DebguTools
                 g.DrawLine(pen, x2, 0, x2, this.ClientRectangle.Bottom);
                 // Convert.ToInt32 rounds ties to even, so with x1 = 183.5 the lines fall at 8, 192
                 // and 376.
-                x2 = Convert.ToInt32(Convert.ToDouble(x2) + x1);
+                x2 = Convert.ToInt32(x2 + x1);
             }
 
             // Draw Corect grid
@@ -342,21 +342,21 @@ namespace DebguTools
             {
                 if (data[i] == '1')
                 {
-                    g.DrawLine(pen, x2, harf_y1 + y2, Convert.ToInt32(Convert.ToDouble(x2) + x1), harf_y1 + y2);
+                    g.DrawLine(pen, x2, harf_y1 + y2, Convert.ToInt32(x2 + x1), harf_y1 + y2);
                 }
                 else if (data[i] == '2')
                 {
-                    g.DrawLine(pen, x2, y2 - harf_y1, Convert.ToInt32(Convert.ToDouble(x2) + x1), y2 - harf_y1);
+                    g.DrawLine(pen, x2, y2 - harf_y1, Convert.ToInt32(x2 + x1), y2 - harf_y1);
                 }
                 else if (data[i] == '3')
                 {
-                    g.DrawLine(pen, x2, y1 - harf_y1, Convert.ToInt32(Convert.ToDouble(x2) + x1), y1 - harf_y1);
+                    g.DrawLine(pen, x2, y1 - harf_y1, Convert.ToInt32(x2 + x1), y1 - harf_y1);
                 }
                 else if (data[i] == '0')
                 {
                     break;
                 }
-                x2 = Convert.ToInt32(Convert.ToDouble(x2) + x1);
+                x2 = Convert.ToInt32(x2 + x1);
             }
             pen.Dispose();
             brush.Dispose();
